@@ -30,6 +30,7 @@ public class MainMenuScript : MonoBehaviour {
 		GameManager.Instance.green = 0;
 		GameManager.Instance.blue = 0;
 		GameManager.Instance.adcount = 0;
+		ShowAds.Instance.InitializeAds();
 		AudioListener.volume = 1;
 		LeanTween.moveY( menuText , 130f, 0.5f).setDelay( 0.5f ).setEase( LeanTweenType.easeInOutBack);
 		LeanTween.rotateAround(menuText,Vector3.up,360, 1f).setDelay(1f).setEase( LeanTweenType.easeInOutBack);
