@@ -191,9 +191,9 @@ public class InGameUI : MonoBehaviour
 			TotalGameTime -= Time.deltaTime;
 			TimeTaken += Time.deltaTime;
 			TotalTime = (int)TotalGameTime;
-			// For example, 125.4 seconds gives Floor(2.09) = 2 and 5.4 rounded to "05", so the
-			// text shows "2:05".
-			string minutes = string.Format ("{0:0}:{1:00}", Mathf.Floor (TotalGameTime / 60), TotalGameTime % 60);
+			// For example, 125.4 seconds gives Floor(2.09) = 2 and Floor(5.4) = 5, shown as "05", so
+			// the text shows "2:05"; 119.6 shows "1:59", not "1:60".
+			string minutes = string.Format ("{0:0}:{1:00}", Mathf.Floor (TotalGameTime / 60), Mathf.Floor (TotalGameTime % 60));
 			TotalRtime = (int)TimeTaken;
 			TimeRemaining.text = minutes;
 			// DiaTimeUp sets isGameOver, so this fires only once.
@@ -300,12 +300,14 @@ public class InGameUI : MonoBehaviour
 	//on resume all action work on Time.timeScale
 	public void BtnResume ()
 	{
-		// There is no guard here. It undoes the pause by restoring timeScale and the flags.
+		// There is no guard here. It undoes the pause by restoring timeScale and the flags and
+		// cancelling the freeze that BtnPause left pending.
+		CancelInvoke ("TimeScaleZero");
 		aud.PlayOneShot (clp);
 		Pauseanim.SetBool ("NoExit", true);
 		Pauseanim.SetBool ("Exit", false);
 		rcccan.GetComponent<Canvas> ().enabled = true;
-		GameObject.FindGameObjectWithTag ("Player").GetComponent<RCC_CarControllerV3> ().engineSoundOn.enabled = false;
+		GameObject.FindGameObjectWithTag ("Player").GetComponent<RCC_CarControllerV3> ().engineSoundOn.enabled = true;
 		isGamePaused = false;
 		isGameStart = true;
 		Time.timeScale = 1;

@@ -42,6 +42,7 @@ public class MainMenuScript : MonoBehaviour {
 		// settings dialog then opens after 1 s, during the intro tweens.
 		if(PlayerPrefs.GetInt("FirstTime") != 1){
 			LeanTween.delayedCall(1f , ()=>{
+				chk = true;
 				settingDia.gameObject.SetActive(true);
 				LeanTween.alpha( settingDia , 1f, 0.4f );
 				// Dialogs open by doubling their current scale and close by halving it. Each open
@@ -101,7 +102,7 @@ public class MainMenuScript : MonoBehaviour {
 		LeanTween.scale( exitbtns[0] , exitbtns[0].localScale * 0.5f, 0.8f ).setEase( LeanTweenType.easeOutBack );
 		LeanTween.scale( exitbtns[1] , exitbtns[1].localScale * 0.5f, 0.8f ).setEase( LeanTweenType.easeOutBack );
 		LeanTween.scale( exitbtns[2] , exitbtns[2].localScale * 0.5f, 0.8f ).setEase( LeanTweenType.easeOutBack );
-		LeanTween.scale( exitbtns[3] , exitbtns[2].localScale * 0.5f, 0.8f ).setEase( LeanTweenType.easeOutBack );
+		LeanTween.scale( exitbtns[3] , exitbtns[3].localScale * 0.5f, 0.8f ).setEase( LeanTweenType.easeOutBack );
 
 
 		// Deactivation waits 1 s so the 1 s shrink and the 0.1 s-delayed fade are not cut off.
@@ -137,7 +138,7 @@ public class MainMenuScript : MonoBehaviour {
 		LeanTween.scale( settingbtns[0] , settingbtns[0].localScale * 0.5f, 0.8f ).setEase( LeanTweenType.easeOutBack );
 		LeanTween.scale( settingbtns[1] , settingbtns[1].localScale * 0.5f, 0.8f ).setEase( LeanTweenType.easeOutBack );
 		LeanTween.scale( settingbtns[2] , settingbtns[2].localScale * 0.5f, 0.8f ).setEase( LeanTweenType.easeOutBack );
-		LeanTween.scale( settingbtns[3] , settingbtns[2].localScale * 0.5f, 0.8f ).setEase( LeanTweenType.easeOutBack );
+		LeanTween.scale( settingbtns[3] , settingbtns[3].localScale * 0.5f, 0.8f ).setEase( LeanTweenType.easeOutBack );
 
 
 		LeanTween.delayedCall(1f,()=>{
@@ -155,7 +156,7 @@ public class MainMenuScript : MonoBehaviour {
 		LeanTween.scale( settingbtns[0] , settingbtns[0].localScale * 0.5f, 0.8f ).setEase( LeanTweenType.easeOutBack );
 		LeanTween.scale( settingbtns[1] , settingbtns[1].localScale * 0.5f, 0.8f ).setEase( LeanTweenType.easeOutBack );
 		LeanTween.scale( settingbtns[2] , settingbtns[2].localScale * 0.5f, 0.8f ).setEase( LeanTweenType.easeOutBack );
-		LeanTween.scale( settingbtns[3] , settingbtns[2].localScale * 0.5f, 0.8f ).setEase( LeanTweenType.easeOutBack );
+		LeanTween.scale( settingbtns[3] , settingbtns[3].localScale * 0.5f, 0.8f ).setEase( LeanTweenType.easeOutBack );
 
 
 		LeanTween.delayedCall(1f,()=>{

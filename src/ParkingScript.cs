@@ -200,8 +200,8 @@ public class ParkingScript : MonoBehaviour {
 		aud.PlayOneShot (clp);
 		anim2.SetBool ("Open",false);
 		anim2.SetBool ("Close",true);
-		// Indexes parkings[i] before the null check, so i must be below parkings.Length here.
-		if (parkings[i] != null) {
+		// After the last stop i equals parkings.Length and there is no next spot.
+		if (i < parkings.Length && parkings[i] != null) {
 			parkings [i].SetActive (true);
 		}
 		this.truckdata1.SetActive (false);

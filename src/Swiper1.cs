@@ -18,7 +18,7 @@ public class Swiper1 : MonoBehaviour {
     }
    
     // Update is called once per frame
-    void FixedUpdate()
+    void Update()
     {
         foreach (Touch touch in Input.touches)
         {
@@ -29,8 +29,7 @@ public class Swiper1 : MonoBehaviour {
             else if (touch.phase == TouchPhase.Moved)
             {
                 // Offset from where the touch began, so holding a finger still away from the start
-                // keeps rotating, e.g. 100 px at rotSpeed 0.5 and 0.02 s step turns 1 degree per
-                // step.
+                // keeps rotating, e.g. 100 px at rotSpeed 0.5 turns 50 degrees a second.
                 float deltaX = initTouch.position.x - touch.position.x;
                 float deltaY = initTouch.position.y - touch.position.y;
                 rotz -= deltaY * Time.deltaTime * rotSpeed * dir;

@@ -89,6 +89,7 @@ namespace UnityEngine {
 		internal static string SceneName(int index) => scenes[index].name;
 		internal static int SceneIndex(string name) => Array.FindIndex(scenes, s => s.name == name);
 		internal static void Later(MonoBehaviour owner, float delay, string method) => invokes.Add((owner, time + delay, method));
+		internal static void Cancel(MonoBehaviour owner, string method) => invokes.RemoveAll(i => i.owner == owner && i.method == method);
 
 		internal static IEnumerable<MonoBehaviour> Live() {
 			foreach (GameObject go in objects.ToArray()) {
@@ -213,6 +214,7 @@ namespace UnityEngine {
 		internal bool awake, started;
 
 		public void Invoke(string methodName, float time) => Engine.Later(this, time, methodName);
+		public void CancelInvoke(string methodName) => Engine.Cancel(this, methodName);
 	}
 
 	public class Transform : Component {

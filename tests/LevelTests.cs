@@ -37,10 +37,13 @@ public class LevelTests : Play {
 		Assert.True(Get<Animator>("PauseDialog").GetBool("Exit"));
 		Assert.Contains("ad: Chartboost interstitial shown", Output);
 		Assert.Equal(0, Time.timeScale);
-		Assert.Equal("2:30", Get<Text>("TimeText").text);
+		Assert.Equal("2:29", Get<Text>("TimeText").text);
 		Do("click GameUI BtnResume", "wait 2");
 		Assert.Equal(1, Time.timeScale);
-		Assert.Equal("2:28", Get<Text>("TimeText").text);
+		Assert.Equal("2:27", Get<Text>("TimeText").text);
+		Assert.True(Get<RCC_CarControllerV3>("Player").engineSoundOn.enabled);
+		Do("click GameUI BtnPause", "wait 1", "click GameUI BtnResume", "wait 2");
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Theory]
@@ -73,6 +76,8 @@ public class LevelTests : Play {
 		Assert.True(Get("TruckData2").activeSelf);
 		Do("move TruckData2Bottle 300 0 0", "click GameUI ParkingObjective", "move Player 100 1 150", "wait 2.5");
 		Assert.True(Get("FactoryData").activeSelf);
+		Do("click GameUI ParkingObjective");
+		Assert.False(Get<Rigidbody>("Player").isKinematic);
 		Do("wait 5");
 		Assert.False(Get<Animator>("SuccessDialog").GetBool("Exit"));
 		Do("wait 1");
