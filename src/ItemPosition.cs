@@ -14,9 +14,9 @@ public class ItemPosition : MonoBehaviour
     private void OnEnable()
     {
 
-        base.gameObject.transform.position = target.transform.position;
+        gameObject.transform.position = target.transform.position;
         
-        base.gameObject.transform.rotation = target.transform.rotation;
+        gameObject.transform.rotation = target.transform.rotation;
         
     }
 
@@ -24,7 +24,7 @@ public class ItemPosition : MonoBehaviour
     {
         // Checked every frame while active: within 1 world unit, the hiding and animation calls
         // repeat each frame.
-        if (Vector3.Distance(this.gameObject.transform.position,(Despos.transform).transform.position)< 1)
+        if (Vector3.Distance(this.gameObject.transform.position,Despos.transform.position)< 1)
         {
             parentobj.SetActive(false);
 
