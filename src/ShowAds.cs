@@ -71,7 +71,7 @@ public class ShowAds
 	public void InitializeAdmobBanner()
 	{
 		// The banner is shown right after the load request, so it appears once loading finishes.
-		banner = new BannerView(lcAdmobBanner, AdSize.SmartBanner, AdPosition.Top); ;
+		banner = new BannerView(lcAdmobBanner, AdSize.SmartBanner, AdPosition.Top);
 
 		AdRequest request = createAdRequest();
 		banner.LoadAd(request);
@@ -96,8 +96,7 @@ public class ShowAds
 
 	AdRequest createAdRequest()
 	{
-		AdRequest request = new AdRequest.Builder().Build();
-		return request;
+		return new AdRequest.Builder().Build();
 	}
 
 	//BANNER
