@@ -41,16 +41,14 @@ public class ParkingScript : MonoBehaviour {
 		Debug.Log (i);
 		// Dot is 1 when the truck faces the same way as the tagged spot and -1 when opposite.
 		if (GameObject.FindGameObjectWithTag("Parking") != null) {
-			Vector3 fwd = transform.TransformDirection (Vector3.forward);
 				parkingarea = GameObject.FindGameObjectWithTag ("Parking");
-				Vector3 toOther = parkingarea.transform.position - transform.position;
 
 				dot = Vector3.Dot (transform.forward, parkingarea.transform.forward);
 		}
-		Vector3 fwd1 = transform.TransformDirection (Vector3.up);
-		Debug.DrawRay(new Vector3(transform.position.x,transform.position.y - rayoffset,transform.position.z), -fwd1 * 2,Color.green);
+		Vector3 up = transform.TransformDirection (Vector3.up);
+		Debug.DrawRay(new Vector3(transform.position.x,transform.position.y - rayoffset,transform.position.z), -up * 2,Color.green);
 		// Casts 2 units straight down from below the truck to detect the parking pad it sits on.
-		if (Physics.Raycast (new Vector3(transform.position.x,transform.position.y - rayoffset,transform.position.z), -fwd1, out hit, 2)) {
+		if (Physics.Raycast (new Vector3(transform.position.x,transform.position.y - rayoffset,transform.position.z), -up, out hit, 2)) {
 			if (hit.collider.tag == "Parking")
 			{
 						parking = hit.collider.gameObject;
