@@ -193,9 +193,9 @@ public class InGameUI : MonoBehaviour
 			TotalTime = (int)TotalGameTime;
 			// For example, 125.4 seconds gives Floor(2.09) = 2 and Floor(5.4) = 5, shown as "05", so
 			// the text shows "2:05"; 119.6 shows "1:59", not "1:60".
-			string minutes = string.Format ("{0:0}:{1:00}", Mathf.Floor (TotalGameTime / 60), Mathf.Floor (TotalGameTime % 60));
+			string timeText = string.Format ("{0:0}:{1:00}", Mathf.Floor (TotalGameTime / 60), Mathf.Floor (TotalGameTime % 60));
 			TotalRtime = (int)TimeTaken;
-			TimeRemaining.text = minutes;
+			TimeRemaining.text = timeText;
 			// DiaTimeUp sets isGameOver, so this fires only once.
 			if (TotalGameTime < 0) {
 				DiaTimeUp ();
